@@ -1,0 +1,9 @@
+using UnityEngine ;
+
+namespace Assets.Source.Modules.AssetsHandling {
+    /// <summary>
+    /// Data container of the cars, loaded by DataManager.
+    /// </summary>
+    public class CarsDataAssets : ScriptableObject {
+    }
+}
