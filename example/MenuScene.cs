@@ -33,6 +33,17 @@ public static class MenuScene {
         return gui;
     }
 
+    /// <summary>
+    /// The indexes of the active panels.
+    /// </summary>
+    public static int[] activePanels ( GUIManager gui ) => Enumerable.Range( 0 , gui.panels.Length ).Where( i => gui.panels[i].activeSelf ).ToArray();
+
+    /// <summary>
+    /// The names of a panel's active children.
+    /// </summary>
+    public static string[] activeChildren ( GameObject panel ) => Enumerable.Range( 0 , panel.transform.childCount )
+        .Select( panel.transform.GetChild ).Where( c => c.gameObject.activeSelf ).Select( c => c.gameObject.name ).ToArray();
+
     private static GameObject uiObject ( string name , Transform parent ) {
         GameObject uiObject = new GameObject( name , typeof( RectTransform ) );
         uiObject.transform.parent = parent;

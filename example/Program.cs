@@ -50,12 +50,8 @@ static void click ( string[] words ) {
 
 static void printScreen () {
     GameObject[] panels = GUIManager.instance.panels;
-    Console.WriteLine( "panels: " + string.Join( ", " , Enumerable.Range( 0 , panels.Length )
-        .Where( i => panels[i].activeSelf ).Select( i => i + " " + panels[i].name ) ) );
-    foreach ( int i in new[] { 6 , 8 } ) {
-        Transform panel = panels[i].transform;
-        Console.WriteLine( "  panel " + i + " children: " + string.Join( ", " , Enumerable.Range( 0 , panel.childCount )
-            .Select( panel.GetChild ).Where( c => c.gameObject.activeSelf ).Select( c => c.gameObject.name ) ) );
-    }
+    Console.WriteLine( "panels: " + string.Join( ", " , MenuScene.activePanels( GUIManager.instance ).Select( i => i + " " + panels[i].name ) ) );
+    foreach ( int i in new[] { 6 , 8 } )
+        Console.WriteLine( "  panel " + i + " children: " + string.Join( ", " , MenuScene.activeChildren( panels[i] ) ) );
     Console.WriteLine( "  rate-us y: " + GUIManager.instance.rateUsPanel.GetComponent<RectTransform>().localPosition.y.ToString( "0.0" , CultureInfo.InvariantCulture ) );
 }

@@ -32,11 +32,6 @@ public class GameTests {
         return gui;
     }
 
-    private static int[] activePanels ( GUIManager gui ) => Enumerable.Range( 0 , gui.panels.Length ).Where( i => gui.panels[i].activeSelf ).ToArray();
-
-    private static string[] activeChildren ( GameObject panel ) => Enumerable.Range( 0 , panel.transform.childCount )
-        .Select( panel.transform.GetChild ).Where( c => c.gameObject.activeSelf ).Select( c => c.gameObject.name ).ToArray();
-
     [Fact]
     public void theFirstGameManagerIsKeptAndALaterOneDestroyed () {
         launch();
@@ -86,12 +81,12 @@ public class GameTests {
     [Fact]
     public void theMenuLayoutFollowsTheLoadingType () {
         GUIManager gui = launch();
-        Assert.Equal( new[] { 1 , 8 } , activePanels( gui ) );
+        Assert.Equal( new[] { 1 , 8 } , MenuScene.activePanels( gui ) );
         Assert.Equal( 1 , GUIManager.loadingType );
 
         GUIManager.loadingType = 2;
         gui = launch();
-        Assert.Equal( new[] { 3 , 8 } , activePanels( gui ) );
+        Assert.Equal( new[] { 3 , 8 } , MenuScene.activePanels( gui ) );
         Assert.True( gui.carSystemMenu.gameObject.activeSelf );
         Assert.Equal( 1 , GUIManager.loadingType );
 
@@ -106,7 +101,7 @@ public class GameTests {
         gui.carSystemMenu = null;
         gui.setReturnState( 2 );
         gui.loadReturnState();
-        Assert.Equal( new[] { 3 , 8 } , activePanels( gui ) );
+        Assert.Equal( new[] { 3 , 8 } , MenuScene.activePanels( gui ) );
         Assert.Contains( "oops, " , log.ToString() );
     }
 
@@ -115,9 +110,9 @@ public class GameTests {
         GUIManager gui = launch();
         gui.panels[8].transform.GetChild( 0 ).gameObject.SetActive( false );
         gui.loadCoinsPanel();
-        Assert.Equal( new[] { 6 , 8 } , activePanels( gui ) );
-        Assert.Equal( new[] { "CoinsTabPanel" , "TabsButtonsPanel" , "BackButton" , "Title" } , activeChildren( gui.panels[6] ) );
-        Assert.Equal( new[] { "SpeedStat" , "CoinsStat" } , activeChildren( gui.panels[8] ) );
+        Assert.Equal( new[] { 6 , 8 } , MenuScene.activePanels( gui ) );
+        Assert.Equal( new[] { "CoinsTabPanel" , "TabsButtonsPanel" , "BackButton" , "Title" } , MenuScene.activeChildren( gui.panels[6] ) );
+        Assert.Equal( new[] { "SpeedStat" , "CoinsStat" } , MenuScene.activeChildren( gui.panels[8] ) );
     }
 
     [Fact]
@@ -133,7 +128,7 @@ public class GameTests {
         {
             gui.setReturnState( state );
             gui.loadReturnState();
-            Assert.Equal( new[] { panel , 8 } , activePanels( gui ) );
+            Assert.Equal( new[] { panel , 8 } , MenuScene.activePanels( gui ) );
             Assert.Equal( 0 , GUIManager.returnState );
             gui.updateReturnState();
             Assert.Equal( state , GUIManager.returnState );
@@ -147,7 +142,7 @@ public class GameTests {
         GUIManager gui = launch();
         gui.setReturnState( 4 );
         gui.loadReturnState();
-        Assert.Equal( new[] { 1 , 8 } , activePanels( gui ) );
+        Assert.Equal( new[] { 1 , 8 } , MenuScene.activePanels( gui ) );
         Assert.Equal( 4 , GUIManager.returnState );
         Assert.DoesNotContain( "[audio]" , log.ToString() );
     }

@@ -28,9 +28,10 @@ namespace UnityEngine {
         /// </summary>
         public static void DestroyImmediate ( Object obj ) {
             obj.destroyed = true;
+            if ( obj is Component component ) component.gameObject.components.Remove( component );
             if ( obj is not GameObject gameObject ) return;
             Player.objects.Remove( gameObject );
-            foreach ( Component component in gameObject.components ) component.destroyed = true;
+            foreach ( Component part in gameObject.components ) part.destroyed = true;
             foreach ( Transform child in gameObject.transform.children.ToArray() ) DestroyImmediate( child.gameObject );
             gameObject.transform.parent = null;
         }

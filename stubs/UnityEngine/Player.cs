@@ -76,7 +76,6 @@ namespace UnityEngine {
         /// Calls the behaviour's own message method if it has one; like Unity, logs what it throws.
         /// </summary>
         private static void send ( MonoBehaviour behaviour , string message ) {
-            if ( !live( behaviour ) ) return;
             try {
                 behaviour.GetType().GetMethod( message , BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic )?.Invoke( behaviour , null );
             } catch ( TargetInvocationException err ) {
